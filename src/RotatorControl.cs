@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Net.Sockets;
 using System.IO.Ports;
 using System.Threading;
@@ -38,8 +39,8 @@ namespace QUAMENIX.Rotator
             string toWrite;
             if (absolute) _serialPort.Write("MA 11:");
             else _serialPort.Write("MA 00:");
-            // Numbers use the current culture's format. For example, 12.5 and -3 give "D12.5,-3:".
-            toWrite = "D" + horizontal.ToString() + "," + vertical.ToString() + ":";
+            // Numbers use the invariant culture's format. For example, 12.5 and -3 give "D12.5,-3:".
+            toWrite = "D" + horizontal.ToString(CultureInfo.InvariantCulture) + "," + vertical.ToString(CultureInfo.InvariantCulture) + ":";
             _serialPort.Write(toWrite);
             _serialPort.Write("GOSUB MOVE:");
             string response;
