@@ -34,6 +34,7 @@ namespace QUAMENIX.Rotator
         /// or incrementally move.</param>
         public void MoveDegrees(float horizontal, float vertical, Boolean absolute)
         {
+            if (!_serialPort.IsOpen) _serialPort.Open();
             // Drops leftover input so a stale "@" cannot end the wait early.
             _serialPort.ReadExisting();
             string toWrite;
@@ -58,6 +59,7 @@ namespace QUAMENIX.Rotator
 
         public void HomeAxes()
         {
+            if (!_serialPort.IsOpen) _serialPort.Open();
             _serialPort.ReadExisting();
             _serialPort.Write("GOSUB GOHOME:");
             string response;

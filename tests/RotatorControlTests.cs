@@ -26,8 +26,11 @@ namespace QUAMENIX.Rotator
         public void HomeAxesWritesGoHome()
         {
             var board = new Board();
-            new RotatorControl(board.PortName).HomeAxes();
-            Assert.Equal(new[] { "!HALT", "GOSUB GOHOME" }, board.Commands);
+            var rotator = new RotatorControl(board.PortName);
+            rotator.HomeAxes();
+            rotator.MoveDegrees(1, -2, false);
+            rotator.HomeAxes();
+            Assert.Equal(new[] { "!HALT", "GOSUB GOHOME", "MA 00", "D1,-2", "GOSUB MOVE", "GOSUB GOHOME" }, board.Commands);
         }
     }
 }
