@@ -44,10 +44,9 @@ namespace QUAMENIX.Rotator
             toWrite = "D" + horizontal.ToString(CultureInfo.InvariantCulture) + "," + vertical.ToString(CultureInfo.InvariantCulture) + ":";
             _serialPort.Write(toWrite);
             _serialPort.Write("GOSUB MOVE:");
-            string response;
             // Waits until the board sends "@" to mark the move as finished. There is no timeout,
             // so a board that never answers blocks the caller forever.
-            while (!(response = _serialPort.ReadExisting()).Contains("@"))
+            while (!_serialPort.ReadExisting().Contains("@"))
             {
                 Thread.Sleep(100);
             }
@@ -62,8 +61,7 @@ namespace QUAMENIX.Rotator
             if (!_serialPort.IsOpen) _serialPort.Open();
             _serialPort.ReadExisting();
             _serialPort.Write("GOSUB GOHOME:");
-            string response;
-            while (!(response = _serialPort.ReadExisting()).Contains("@"))
+            while (!_serialPort.ReadExisting().Contains("@"))
             {
                 Thread.Sleep(100);
             }
